@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Career race list: maps races 1 to 18 to a preview image and a SELECTED_ENV track, and only lets
-/// races up to COMPLETED_CARREAR_RACE be loaded.
+/// races up to COMPLETED_RACE be loaded.
 /// </summary>
 public class CarrearRaceSelection : MonoBehaviour
 {
@@ -23,9 +23,9 @@ public class CarrearRaceSelection : MonoBehaviour
     {
         // A missing key reads as 0; setting it to 1 unlocks the first race and gives a default
         // track.
-        if (PlayerPrefs.GetInt("COMPLETED_CARREAR_RACE") == 0)
+        if (PlayerPrefs.GetInt("COMPLETED_RACE") == 0)
         {
-            PlayerPrefs.SetInt("COMPLETED_CARREAR_RACE", 1);
+            PlayerPrefs.SetInt("COMPLETED_RACE", 1);
             PlayerPrefs.SetInt("SELECTED_ENV", 1);
         }
     }
@@ -51,14 +51,14 @@ public class CarrearRaceSelection : MonoBehaviour
         clickedObjName = int.Parse(myName);
         print("Selected race Number==" + clickedObjName);
 
-        PlayerPrefs.SetInt("SELECTED_CARREAR_RACE", clickedObjName);
+        PlayerPrefs.SetInt("SELECTED_RACE", clickedObjName);
         _CarrearRaceDetailsPopUp.SetActive(true);
         // Sets SELECTED_ENV before the text switch, so race 7 gives env 4 and the fourth preview
         // image.
         LoadCarrearRaceData();
 
         // Races outside 1 to 18 keep the previous text and image.
-        switch (PlayerPrefs.GetInt("SELECTED_CARREAR_RACE"))
+        switch (PlayerPrefs.GetInt("SELECTED_RACE"))
         {
             case 1:
             case 8:
@@ -113,7 +113,7 @@ public class CarrearRaceSelection : MonoBehaviour
     public void LoadCarrearRace()
     {
         // Races above the completed count stay locked: with 3 completed, race 4 does nothing.
-        if (PlayerPrefs.GetInt("SELECTED_CARREAR_RACE") <= PlayerPrefs.GetInt("COMPLETED_CARREAR_RACE"))
+        if (PlayerPrefs.GetInt("SELECTED_RACE") <= PlayerPrefs.GetInt("COMPLETED_RACE"))
         {
             _loadingScreen.SetActive(true);
             SceneManager.LoadScene("SYVELIN_RACING");
@@ -125,7 +125,7 @@ public class CarrearRaceSelection : MonoBehaviour
     /// </summary>
     public void LoadCarrearRaceData()
     {
-        switch (PlayerPrefs.GetInt("SELECTED_CARREAR_RACE"))
+        switch (PlayerPrefs.GetInt("SELECTED_RACE"))
         {
             case 1:
             case 5:

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Chase race list: raceNo picks the preview image and SELECTED_ENV; only races up to
-/// COMPLETED_CHASE_RACE load.
+/// COMPLETED_RACE load.
 /// </summary>
 public class ChaseRaceSelection : MonoBehaviour
 {
@@ -18,9 +18,9 @@ public class ChaseRaceSelection : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if (PlayerPrefs.GetInt("COMPLETED_CHASE_RACE") == 0)
+        if (PlayerPrefs.GetInt("COMPLETED_RACE") == 0)
         {
-            PlayerPrefs.SetInt("COMPLETED_CHASE_RACE", 1);
+            PlayerPrefs.SetInt("COMPLETED_RACE", 1);
         }
     }
 
@@ -37,12 +37,12 @@ public class ChaseRaceSelection : MonoBehaviour
     /// </summary>
     public void ChaseRaceSelectionFunction(int raceNo)
     {
-        PlayerPrefs.SetInt("SELECTED_CHASE_RACE", raceNo);
+        PlayerPrefs.SetInt("SELECTED_RACE", raceNo);
         _chaseRaceDetailsPopUp.SetActive(true);
         // raceNo starts at 1, so race 1 uses _allViewSprite[0]; raceNo must not exceed the array
         // length.
         _LoadSceneViewImage.sprite = _allViewSprite[raceNo - 1];
-        switch (PlayerPrefs.GetInt("SELECTED_CHASE_RACE"))
+        switch (PlayerPrefs.GetInt("SELECTED_RACE"))
         {
             case 1:
             case 5:
@@ -81,9 +81,9 @@ public class ChaseRaceSelection : MonoBehaviour
     /// </summary>
     public void LoadChaseRace()
     {
-        // Without a completed chase race count at or above the selected one, the button does
+        // Without a completed race count at or above the selected one, the button does
         // nothing.
-        if (PlayerPrefs.GetInt("SELECTED_CHASE_RACE") <= PlayerPrefs.GetInt("COMPLETED_CHASE_RACE"))
+        if (PlayerPrefs.GetInt("SELECTED_RACE") <= PlayerPrefs.GetInt("COMPLETED_RACE"))
         {
             SceneManager.LoadScene("SYVELIN_RACING");
         }
