@@ -281,7 +281,7 @@ public class CarSelection : MonoBehaviour {
 				_buy3Text.text="Select";
 			}
 			if(PlayerPrefs.GetInt("SELECTED_CAR")==6){
-				_buy6Text.text="select";
+				_buy6Text.text="Select";
 			}
 			_buy5Text.text="Select";
 			_buy1Text.text="Select";
