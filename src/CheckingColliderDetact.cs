@@ -8,10 +8,11 @@ public class CheckingColliderDetact : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision coll)
 	{
-		// Tag match is exact and case-sensitive; hits are only logged.
+		// Tag match is exact and case-sensitive; each hit goes to the enemy-hit health bar.
 		if(coll.gameObject.tag == "enemy_car")
 		{
 			print("name collider==="+coll.gameObject.name);
+			EnemyHealthReduce._InstanceHealth.ReducePlayerHealth();
 		}
 	}
 }

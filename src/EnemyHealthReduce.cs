@@ -28,9 +28,9 @@ public class EnemyHealthReduce : MonoBehaviour {
     {
         if (reduceON)
         {
-            // Takes only one hit per reset of reduceON; it is never set back to true in this
-            // class.
+            // Takes only one hit per reset of reduceON; ReduceOnInvoke sets it back a second later.
             reduceON = false;
+            Invoke("ReduceOnInvoke", 1);
             detactHit += 1;
 
             // With maxHit 10, 3 hits give a fill of 0.7; fail needs detactHit above 10, i.e. the
@@ -48,5 +48,6 @@ public class EnemyHealthReduce : MonoBehaviour {
 
     public void ReduceOnInvoke()
     {
+        reduceON = true;
     }
 }
