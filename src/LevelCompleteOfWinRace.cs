@@ -20,7 +20,7 @@ public class LevelCompleteOfWinRace : MonoBehaviour
     {
         // The trigger mesh is only a marker in the editor and is hidden at runtime.
         GetComponent<MeshRenderer>().enabled = false;
-        _levelCompleted = false;
+        LevelCompleteScript._levelCompleted = false;
         PlayerWin = 0;
 
         noCrossWinLine = 0;
@@ -30,7 +30,7 @@ public class LevelCompleteOfWinRace : MonoBehaviour
     {
         // Both the player and AI cars can end the race, but only while no win or fail has happened
         // yet.
-        if ((coll.gameObject.tag == "Player" || coll.gameObject.tag == "AIPlayer") && !_levelCompleted && !LevelFailedScript._levelFailed)
+        if ((coll.gameObject.tag == "Player" || coll.gameObject.tag == "AIPlayer") && !LevelCompleteScript._levelCompleted && !LevelFailedScript._levelFailed)
         {
             // Turning the trigger off makes the first car to cross the only one counted; later
             // crossings are ignored.
@@ -56,7 +56,7 @@ public class LevelCompleteOfWinRace : MonoBehaviour
 
             _colObjPlayer = coll.transform.root.gameObject;
 
-            _levelCompleted = true;
+            LevelCompleteScript._levelCompleted = true;
 
             
 
