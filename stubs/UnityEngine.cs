@@ -379,8 +379,8 @@ namespace UnityEngine
         /// <summary>Ends every object and forgets the PlayerPrefs read so far, as a fresh start of the program.</summary>
         public static void Reset()
         {
-            foreach (var g in live) g.destroyed = true;
-            live.Clear(); routines.Clear(); invokes.Clear(); keysDown.Clear();
+            foreach (var g in Roots()) Destroy(g);
+            routines.Clear(); invokes.Clear(); keysDown.Clear();
             PlayerPrefs.keys = null;
             Time.timeScale = 1; Time.time = 0; quit = false; pendingScene = null; pendingOperation = null;
         }
@@ -528,11 +528,13 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var m in Scripts().Where(m => !m.started))
-            {
-                m.started = true;
-                Call(m, "Start");
-            }
+            // Scripts switched on by another's Start start in the same frame.
+            for (var starting = Scripts().Where(m => !m.started).ToArray(); starting.Length > 0; starting = Scripts().Where(m => !m.started).ToArray())
+                foreach (var m in starting)
+                {
+                    m.started = true;
+                    Call(m, "Start");
+                }
             foreach (var m in Scripts()) Call(m, "Update");
             foreach (var c in routines.ToArray())
             {
