@@ -4,7 +4,6 @@ public class UnityAds20 : MonoBehaviour
 {
 
 	public int _freeCashAmount;
-	public string _rewardedPlacementId = "rewardedVideo";
 	public static UnityAds20 _UnityAdInstance;
 
 	/* keep a single instance alive across scenes */
@@ -25,7 +24,7 @@ public class UnityAds20 : MonoBehaviour
 
 		ShowOptions options = new ShowOptions();
 		options.resultCallback = HandleShowResult;
-		Advertisement.Show(_rewardedPlacementId, options);
+		Advertisement.Show("rewardedVideo", options);
 
 	}
 
