@@ -96,13 +96,13 @@ public static class Game
         if (first == null || second == null || !first.enabled || !second.enabled) return;
         if (how == "hit")
         {
-            Engine.Message(a, "OnCollisionEnter", new Collision { collider = second });
-            Engine.Message(b, "OnCollisionEnter", new Collision { collider = first });
+            a.SendMessage("OnCollisionEnter", new Collision { collider = second });
+            b.SendMessage("OnCollisionEnter", new Collision { collider = first });
             return;
         }
         var method = how == "enter" ? "OnTriggerEnter" : "OnTriggerExit";
-        Engine.Message(a, method, second);
-        Engine.Message(b, method, first);
+        a.SendMessage(method, second);
+        b.SendMessage(method, first);
     }
 
     /// <summary>What the screen shows: the active objects with their state, and the scene's music, sky and textures.</summary>

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -23,7 +22,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var map = new Dictionary<Object, Object>();
-            var copy = Engine.Clone((original as GameObject), null, map);
+            var copy = Engine.Clone(original as GameObject, null, map);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             foreach (var pair in map)
@@ -392,15 +391,15 @@ namespace UnityEngine
         /// <summary>Takes a built object out of the scene: a prefab, copied by Instantiate.</summary>
         public static GameObject Prefab(GameObject go)
         {
-            foreach (var t in go.GetComponentsInChildrenAll()) { t.live = false; live.Remove(t); }
+            foreach (var t in go.Tree()) { t.live = false; live.Remove(t); }
             return go;
         }
 
-        static IEnumerable<GameObject> GetComponentsInChildrenAll(this GameObject go)
+        static IEnumerable<GameObject> Tree(this GameObject go)
         {
             yield return go;
             foreach (var child in go.transform.children)
-                foreach (var g in child.gameObject.GetComponentsInChildrenAll()) yield return g;
+                foreach (var g in child.gameObject.Tree()) yield return g;
         }
 
         internal static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
@@ -432,7 +431,7 @@ namespace UnityEngine
 
         internal static void MakeLive(GameObject go)
         {
-            var all = go.GetComponentsInChildrenAll().ToList();
+            var all = go.Tree().ToList();
             foreach (var g in all) { g.live = true; live.Add(g); }
             AwakeTree(go);
         }
@@ -455,7 +454,7 @@ namespace UnityEngine
 
         internal static void Destroy(GameObject go)
         {
-            foreach (var g in go.GetComponentsInChildrenAll().ToList())
+            foreach (var g in go.Tree().ToList())
             {
                 g.destroyed = true;
                 foreach (var c in g.components) c.destroyed = true;
@@ -555,12 +554,6 @@ namespace UnityEngine
             Load(scene);
             if (pendingOperation != null) { pendingOperation.isDone = true; pendingOperation.progress = 1; pendingOperation = null; }
             return true;
-        }
-
-        /// <summary>Sends a message with one argument to every script on the object, as physics does for triggers and collisions.</summary>
-        public static void Message(GameObject target, string method, object argument)
-        {
-            foreach (var b in target.components.OfType<MonoBehaviour>().ToArray()) Call(b, method, argument);
         }
 
         public static void DrawGizmos()
