@@ -18,7 +18,7 @@ public static class Scenes
     static readonly ColorBlock White = new ColorBlock { normalColor = Color.white }, Green = new ColorBlock { normalColor = Color.green };
 
     /// <summary>The length of race r's route in world units (100 show as 1 km).</summary>
-    public static float RouteLength(int race) { return 750 + 250 * race; }
+    static float RouteLength(int race) { return 750 + 250 * race; }
 
     public static void Build(string scene)
     {
