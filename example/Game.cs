@@ -78,7 +78,7 @@ public static class Game
                 Console.Write(Show(found.FirstOrDefault()));
                 break;
             case "prefs":
-                if (File.Exists("PlayerPrefs.txt")) Console.Write(File.ReadAllText("PlayerPrefs.txt"));
+                if (File.Exists(Engine.prefsFile)) Console.Write(File.ReadAllText(Engine.prefsFile));
                 break;
             case "gizmos":
                 Engine.DrawGizmos();

@@ -209,10 +209,11 @@ namespace UnityEngine
         public static Color green { get { return new Color(0, 1, 0); } }
         public static Color blue { get { return new Color(0, 0, 1); } }
         public static Color white { get { return new Color(1, 1, 1); } }
+        static readonly (Color color, string name)[] names = { (red, "red"), (green, "green"), (blue, "blue"), (white, "white") };
         public override string ToString()
         {
-            var names = new Dictionary<Color, string> { { red, "red" }, { green, "green" }, { blue, "blue" }, { white, "white" } };
-            return names.TryGetValue(this, out var n) ? n : string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
+            foreach (var n in names) if (n.color.Equals(this)) return n.name;
+            return string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
         }
     }
 
@@ -233,15 +234,14 @@ namespace UnityEngine
     /// <summary>Keeps its keys in PlayerPrefs.txt in the folder the program runs in.</summary>
     public static class PlayerPrefs
     {
-        internal const string File = "PlayerPrefs.txt";
         internal static SortedDictionary<string, object> keys;
 
         static SortedDictionary<string, object> Keys()
         {
             if (keys != null) return keys;
             keys = new SortedDictionary<string, object>(StringComparer.Ordinal);
-            if (System.IO.File.Exists(File))
-                foreach (var line in System.IO.File.ReadAllLines(File))
+            if (System.IO.File.Exists(Engine.prefsFile))
+                foreach (var line in System.IO.File.ReadAllLines(Engine.prefsFile))
                 {
                     var part = line.Split('\t');
                     keys[part[0]] = part[1] == "int" ? int.Parse(part[2], CultureInfo.InvariantCulture) : (object)float.Parse(part[2], CultureInfo.InvariantCulture);
@@ -252,7 +252,7 @@ namespace UnityEngine
         static void Set(string key, object value)
         {
             Keys()[key] = value;
-            System.IO.File.WriteAllLines(File, keys.Select(k => k.Key + "\t" + (k.Value is int ? "int" : "float") + "\t" + Convert.ToString(k.Value, CultureInfo.InvariantCulture)));
+            System.IO.File.WriteAllLines(Engine.prefsFile, keys.Select(k => k.Key + "\t" + (k.Value is int ? "int" : "float") + "\t" + Convert.ToString(k.Value, CultureInfo.InvariantCulture)));
         }
 
         public static int GetInt(string key) { return Keys().TryGetValue(key, out var v) && v is int i ? i : 0; }
@@ -362,6 +362,7 @@ namespace UnityEngine
     public static class Engine
     {
         public static readonly string[] scenes = { "MainMenu", "SYVELIN_RACING" };
+        public const string prefsFile = "PlayerPrefs.txt";
         public static Action<string> sceneBuilder;
         public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         public static bool quit;

@@ -14,7 +14,7 @@ public abstract class GameTest
 
     protected GameTest()
     {
-        File.Delete("PlayerPrefs.txt");
+        File.Delete(Engine.prefsFile);
         vGPGS_LoginScript.isConnected = false;
         Restart();
     }
