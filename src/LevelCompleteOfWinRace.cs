@@ -61,9 +61,9 @@ public class LevelCompleteOfWinRace : MonoBehaviour
             
 
 
-            // Progress only advances when the race just played is the newest unlocked one, and it
-            // stops at 12.
-            if (PlayerPrefs.GetInt("SELECTED_RACE") == PlayerPrefs.GetInt("COMPLETED_RACE") && PlayerPrefs.GetInt("COMPLETED_RACE") < 12)
+            // Progress only advances when the player won the newest unlocked race, and it stops at
+            // 12.
+            if (PlayerWin == 1 && PlayerPrefs.GetInt("SELECTED_RACE") == PlayerPrefs.GetInt("COMPLETED_RACE") && PlayerPrefs.GetInt("COMPLETED_RACE") < 12)
             {
 
                 PlayerPrefs.SetInt("COMPLETED_RACE", PlayerPrefs.GetInt("COMPLETED_RACE") + 1);
