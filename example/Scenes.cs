@@ -252,8 +252,8 @@ public static class Scenes
         Trigger("SlowMotionStunt", null, new Vector3(300, 0, 10)).AddComponent<SlowMotionStunt>();
 
         var scenery = Make<MakeStatic>("Scenery");
-        Make("Tree", scenery);
-        Make("Rock", scenery);
+        Make("Tree", scenery).AddComponent<MeshRenderer>();
+        Make("Rock", scenery).AddComponent<MeshRenderer>();
 
         var paths = Make<PathScripts>("Paths");
         for (int i = 1; i <= 4; i++) Make("PathPoint" + i, paths).transform.position = new Vector3(0, 0, 10 * i);

@@ -3,7 +3,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Marks this object and every child as static at runtime.
+/// Marks this object and every child as static and batches them together at runtime.
 /// </summary>
 public class MakeStatic : MonoBehaviour
 {
@@ -19,6 +19,9 @@ public class MakeStatic : MonoBehaviour
         {
             child.gameObject.isStatic = true;
         }
+
+        // The static flag only batches in the editor; a built player needs the combine call.
+        StaticBatchingUtility.Combine(gameObject);
     }
 
 

@@ -321,6 +321,16 @@ namespace UnityEngine
     public class MeshRenderer : Component
     {
         public bool enabled = true;
+        public bool isPartOfStaticBatch { get; internal set; }
+    }
+
+    /// <summary>No renderer here: combining only marks the meshes under the root as batched.</summary>
+    public static class StaticBatchingUtility
+    {
+        public static void Combine(GameObject staticBatchRoot)
+        {
+            foreach (var mesh in staticBatchRoot.transform.GetComponentsInChildren<MeshRenderer>()) mesh.isPartOfStaticBatch = true;
+        }
     }
 
     public static class Gizmos

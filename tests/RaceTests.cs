@@ -14,7 +14,7 @@ public class RaceTests : GameTest
         Assert.True(Shown("Waypoints7") && Shown("StartEndPoint7") && Shown("CheckPoint7"));
         Assert.False(Shown("Waypoints1"));
         Assert.Equal("Skybox4", RenderSettings.skybox.name);
-        Assert.True(Game.Named("Tree").isStatic);
+        Assert.True(Game.Named("Tree").isStatic && Game.Named("Rock").GetComponent<MeshRenderer>().isPartOfStaticBatch);
         Run("click GamePlayUIManager GoToHome");
         Race(2, 7);
         Assert.Equal("RoadAutumn MountainAutumn", Scenes.Road.mainTexture.name + " " + Scenes.Mountain.mainTexture.name);
