@@ -23,8 +23,8 @@ public class SlowMotionStunt : MonoBehaviour
 
             _slowMotionStunt = true;
 
-            // Each new entry schedules its own reset, so an earlier Invoke can end a later
-            // slow-motion early.
+            // A new entry drops the pending reset, so each slow-motion lasts the full 0.5 s.
+            CancelInvoke("InvokingStopSlow");
             Invoke("InvokingStopSlow", 0.5f);
 
         }

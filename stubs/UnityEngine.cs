@@ -129,6 +129,7 @@ namespace UnityEngine
         public static void print(object message) { Console.WriteLine(message); }
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add((this, methodName, Time.time + time)); }
+        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
