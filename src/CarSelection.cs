@@ -27,7 +27,7 @@ public class CarSelection : MonoBehaviour {
 	public List<GameObject> _allCar;
 	public UIManager _uiManager;
 	Vector3 _carPos;
-	Quaternion _carRot;
+	Quaternion _carRot = Quaternion.identity;
 	public GameObject _InsPoint;
 	GameObject gencar;
 	// Use this for initialization
