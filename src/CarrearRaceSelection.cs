@@ -43,15 +43,15 @@ public class CarrearRaceSelection : MonoBehaviour
     /// </summary>
     public void CarrearRaceSelectionFunction()
     {
-        int clickedObjName;
+        int clickedRaceNo;
         // The pressed button's name must be the race number, e.g. "7"; any other name makes
         // int.Parse throw.
         string myName = EventSystem.current.currentSelectedGameObject.name;
         print("Selected race Name ===" + myName);
-        clickedObjName = int.Parse(myName);
-        print("Selected race Number==" + clickedObjName);
+        clickedRaceNo = int.Parse(myName);
+        print("Selected race Number==" + clickedRaceNo);
 
-        PlayerPrefs.SetInt("SELECTED_RACE", clickedObjName);
+        PlayerPrefs.SetInt("SELECTED_RACE", clickedRaceNo);
         _CarrearRaceDetailsPopUp.SetActive(true);
         // Sets SELECTED_ENV before the text switch, so race 7 gives env 4 and the fourth preview
         // image.

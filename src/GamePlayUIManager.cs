@@ -126,10 +126,10 @@ public class GamePlayUIManager : MonoBehaviour {
 	/// </summary>
 	public void LevelCompletedDetailsFunction(){
 		// Elapsed time as taken time minus given time, e.g. 125 gives "02  : 5".
-		float detactTime = _levelTimeAndReward._takenTime - LevelTimerAndReward._levelGivenTime;
-		string minutes = ((int)(detactTime / 60)).ToString("00");
+		float elapsedTime = _levelTimeAndReward._takenTime - LevelTimerAndReward._levelGivenTime;
+		string minutes = ((int)(elapsedTime / 60)).ToString("00");
 		// Seconds use the "0" format, so 5 shows as "5", not "05".
-		string seconds = (detactTime % 60).ToString("0");
+		string seconds = (elapsedTime % 60).ToString("0");
 		_cmpltTimeVal.text = minutes + "  : " + seconds;
 		_cmpltRwrdVal.text = "" + LevelTimerAndReward._levelGivenReward + "  $";
 	}

@@ -26,16 +26,16 @@ public class PathScripts : MonoBehaviour
         {
             Gizmos.color = Color.blue;
         }
-        Transform[] paths = transform.GetComponentsInChildren<Transform>();
+        Transform[] children = transform.GetComponentsInChildren<Transform>();
         // GetComponentsInChildren also returns this object's own transform, hence one slot fewer;
         // deeper descendants join in hierarchy order.
-        path = new Transform[paths.Length - 1];
+        path = new Transform[children.Length - 1];
         int j = 0;
-        foreach (Transform paths2 in paths)
+        foreach (Transform child in children)
         {
-            if (paths2 != transform)
+            if (child != transform)
             {
-                path[j] = paths2;
+                path[j] = child;
                 j++;
             }
         }
