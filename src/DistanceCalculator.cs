@@ -359,10 +359,8 @@ public class DistanceCalculator : MonoBehaviour {
 
         {
 
-           int a = int.Parse(other.gameObject.name);
-
             // Driving backward, leaving checkpoint n makes n - 1 the upcoming waypoint.
-            myUpcomingWayPoint = a - 1;
+            myUpcomingWayPoint = int.Parse(other.gameObject.name) - 1;
 
             print("Upcoming  : " + myUpcomingWayPoint);
 

@@ -51,7 +51,7 @@ public class PlayerCarGenerator : MonoBehaviour
 
 
         // The car spawns one unit above the point so it does not start inside the ground.
-        _newVhicle = Instantiate(_AllPlayerCar[car_no].gameObject, _myInsPoint.transform.position + Vector3.up, _myInsPoint.transform.rotation);
+        _newVhicle = Instantiate(_AllPlayerCar[car_no], _myInsPoint.transform.position + Vector3.up, _myInsPoint.transform.rotation);
 
     }
 
